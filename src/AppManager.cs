@@ -5,10 +5,12 @@ public class AppManager : MonoBehaviour {
 	public AppManager() {}
 
 	public void mainMenu() {
+		Time.timeScale = 1;
 		Application.LoadLevel("Menu 3D");
 	}
 	
 	public void newGame() {
+			Time.timeScale = 1;
 			Application.LoadLevel("suv");
 	}
    

@@ -33,10 +33,12 @@ public class ApplicationManager : MonoBehaviour {
 	
 	}
 	public void newGame() {
+			Time.timeScale = 1;
 			Application.LoadLevel("suv");
 	}
 	
 	public void FreeModeGame() {
+			Time.timeScale = 1;
 			Application.LoadLevel("freeMode");
 	}
 	

@@ -16,8 +16,6 @@ public class unlockDesert : MonoBehaviour{
 			private float timer;
 			
 			void Awake()	{
-			
-			DontDestroyOnLoad(gameObject);
 	
 			}
 

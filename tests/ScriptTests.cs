@@ -43,10 +43,12 @@ public class ScriptTests {
 	[Fact]
 	public void ScriptsAskForTheirLevels() {
 		var app = Script<ApplicationManager>();
+		app.pause();
 		app.newGame();
-		Assert.Equal("suv", Application.levelAsked);
+		Assert.Equal(("suv", 1f), (Application.levelAsked, Time.timeScale));
+		app.pause();
 		app.FreeModeGame();
-		Assert.Equal("freeMode", Application.levelAsked);
+		Assert.Equal(("freeMode", 1f), (Application.levelAsked, Time.timeScale));
 		app.restart();
 		Assert.Equal("suv", Application.levelAsked);
 		app.restart2();
@@ -58,10 +60,12 @@ public class ScriptTests {
 		scene["loadingImage"].SetActive(false);
 		app.mainMenu();
 		Assert.Equal(("Menu 3D", false, true, 1f), (Application.levelAsked, On("menuUi"), On("loadingImage"), Time.timeScale));
+		Script<AppManager>().pause();
 		Script<AppManager>().newGame();
-		Assert.Equal("suv", Application.levelAsked);
+		Assert.Equal(("suv", 1f), (Application.levelAsked, Time.timeScale));
+		Script<AppManager>().pause();
 		Script<AppManager>().mainMenu();
-		Assert.Equal("Menu 3D", Application.levelAsked);
+		Assert.Equal(("Menu 3D", 1f), (Application.levelAsked, Time.timeScale));
 		app.Quit();
 		Assert.True(Application.quit);
 	}

@@ -12,9 +12,6 @@ namespace UnityEngine {
 
 	public class Object {
 		public string name;
-
-		// Nothing is unloaded here, so every object already outlives a level load.
-		public static void DontDestroyOnLoad(Object target) {}
 	}
 
 	public class GameObject : Object {
