@@ -27,7 +27,7 @@ public class unlockDesert : MonoBehaviour{
 			sRenderer = sherr.GetComponentInChildren<SkinnedMeshRenderer>();
 			
 			
-			UpdateAudio();			
+			UpdateLock();			
 			}
 			
 		
@@ -55,7 +55,7 @@ public class unlockDesert : MonoBehaviour{
 				}else if (timer <= 130){				
 				msg.SetActive(true);
 				unlockDst();
-				Flipmute();
+				FlipLock();
 				
 				}else{
 				msg3.SetActive(true);
@@ -66,19 +66,19 @@ public class unlockDesert : MonoBehaviour{
 			}
 
 			public void unlockDst(){
-			StartCoroutine(showUnockmsg());
+			StartCoroutine(showUnlockmsg());
 			}
 			
 			public void unlockDstError(){
-			StartCoroutine(showUnockmsg2());
+			StartCoroutine(showUnlockmsg2());
 			}
 			
 			public void unlockDstError2(){
-			StartCoroutine(showUnockmsg3());
+			StartCoroutine(showUnlockmsg3());
 			}			
 			
 			
-    		public bool AudioEnabled
+    		public bool DesertLocked
 			   {
 			     get {
 			       // A missing key reads as 1, so lok stays shown until a win stores 0.
@@ -86,14 +86,14 @@ public class unlockDesert : MonoBehaviour{
 			     }
 			     set {
 			       PlayerPrefs.SetInt ("Desert locked", value? 1 : 0);
-			       UpdateAudio ();
+			       UpdateLock ();
 			     }
 			   }
 
 
-    		void UpdateAudio()
+    		void UpdateLock()
 			   {
-			    if (AudioEnabled) {
+			    if (DesertLocked) {
 					lok.SetActive(true);
 			    	} else {
 			     	lok.SetActive(false);
@@ -102,30 +102,30 @@ public class unlockDesert : MonoBehaviour{
 			     }
 			   }
 
-			public void Flipmute() {
+			public void FlipLock() {
 	
-			StartCoroutine(FlipMut());
+			StartCoroutine(FlipLockLater());
 			
 			}
 		
 			
-			IEnumerator  FlipMut (){
+			IEnumerator  FlipLockLater (){
 			yield return new WaitForSeconds (3);
-			AudioEnabled = !AudioEnabled;
+			DesertLocked = !DesertLocked;
 			}
 			
 			
-			IEnumerator  showUnockmsg (){
+			IEnumerator  showUnlockmsg (){
 			yield return new WaitForSeconds (3);
 			msg.SetActive(false);
 			}
 			
-			IEnumerator  showUnockmsg2 (){			
+			IEnumerator  showUnlockmsg2 (){			
 			yield return new WaitForSeconds (3);			
 			msg2.SetActive(false);			
 			}
 			
-			IEnumerator  showUnockmsg3 (){			
+			IEnumerator  showUnlockmsg3 (){			
 			yield return new WaitForSeconds (3);			
 			msg3.SetActive(false);			
 			}
