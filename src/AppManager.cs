@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class AppManager : MonoBehaviour {
 
-	public AppManager() {}
-
 	public void mainMenu() {
 		Time.timeScale = 1;
 		Application.LoadLevel("Menu 3D");

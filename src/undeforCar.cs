@@ -10,8 +10,6 @@ public class undeforCar : MonoBehaviour{
 		
 void Start(){
 
-GameObject Vehicle = gameObject;
-
 sRenderer = sherr.GetComponentInChildren<SkinnedMeshRenderer>();
 
 		}

@@ -34,7 +34,7 @@ public class unlockDesert : MonoBehaviour{
 			void  Update (){
 
 				// Scaled time, so it stops advancing while the game is paused at timeScale 0.
-				timer += Time.deltaTime * 1;
+				timer += Time.deltaTime;
 			}
 		
 			
