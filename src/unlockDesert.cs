@@ -15,10 +15,6 @@ public class unlockDesert : MonoBehaviour{
         	public SkinnedMeshRenderer sRenderer;
 			private float timer;
 			
-			void Awake()	{
-	
-			}
-
 		
 			void Start (){
 
